@@ -152,7 +152,7 @@ namespace Term_Project_View.Controllers
             updatedItem.description = item.description;
             updatedItem.quantity = item.quantity;
 
-            db.Entry(updatedItem).State = System.Data.EntityState.Modified;
+            db.Entry(updatedItem).State = System.Data.Entity.EntityState.Modified;
             db.SaveChanges();
 
             return RedirectToAction("Index", "Admin");

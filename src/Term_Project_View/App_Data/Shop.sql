@@ -1,0 +1,8 @@
+CREATE TABLE UserTables (Id INTEGER PRIMARY KEY, userName TEXT, password TEXT, Email TEXT, type TEXT);
+CREATE TABLE Items (Id INTEGER PRIMARY KEY, ItemName TEXT, description TEXT, quantity INTEGER, price REAL, picturePath TEXT, brand TEXT);
+CREATE TABLE carts (Id INTEGER PRIMARY KEY, itemID INTEGER NOT NULL, custID INTEGER NOT NULL, quantity INTEGER NOT NULL, subTotal REAL NOT NULL);
+CREATE TABLE WishLists (Id INTEGER PRIMARY KEY, UserId INTEGER NOT NULL, ItemId INTEGER NOT NULL);
+CREATE TABLE Contacts (contactID INTEGER PRIMARY KEY, Id INTEGER, Name TEXT, Message TEXT, CEmail TEXT);
+CREATE TABLE Orders (Id INTEGER PRIMARY KEY, CustomerId INTEGER NOT NULL, Date TEXT);
+CREATE TABLE Invoices (Id INTEGER PRIMARY KEY, orderID INTEGER NOT NULL, total REAL NOT NULL, date TEXT NOT NULL);
+INSERT INTO UserTables (userName, password, Email, type) VALUES ('admin', 'admin', 'admin@localhost', 'Admin');
