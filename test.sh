@@ -17,18 +17,62 @@ passed=0 failed=0
 check() { local name=$1; shift; if "$@"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $name"; fi; }
 # as WHO PATH [curl options]: fetches PATH with WHO's cookies, following redirects, into $page
 as() { local who=$1 path=$2; shift 2; page=$(curl -s -L -b "$tmp/$who" -c "$tmp/$who" "$@" "$base$path"); }
-has() { for s; do [[ $page == *"$s"* ]] || return 1; done; }
-lacks() { ! has "$@"; }
+# has TEXT...: the page holds each TEXT, and none that is written !TEXT
+has() { for s; do if [[ $s == !* ]]; then [[ $page != *"${s:1}"* ]]; else [[ $page == *"$s"* ]]; fi || return 1; done; }
 
 as guest /
 check "home page shows the search and login forms" has 'action="/Home/Search"' 'name="ItemName"' 'action="/Home/Login"' 'name="password"'
 as guest /Home/Error
 check "Home/Error shows the error page" has 'an error occurred'
+as guest /Checkout/Checkout
+check "Checkout shows the checkout page" has 'Thank you'
 if [ "$(uname -m)" != x86_64 ]; then
     echo "The database checks need linux-x64: skipped here."
 else
     as guest /Home/Login -d 'userName=admin&password=wrong'
     check "a wrong password lands back on the home page" has 'action="/Home/Login"'
+    printf 'GIF89a' > "$tmp/shoe.gif"
+    as admin /Home/Login -d 'userName=admin&password=admin'
+    as admin /Admin/AddItem -F ItemName='Trail Shoe' -F brand=Acme -F description=Light -F price=49.5 -F quantity=9 -F picture=@"$tmp/shoe.gif"
+    as admin /Admin/AddItem -F ItemName='Sun Hat' -F brand=Brimco -F description=Wide -F price=15 -F quantity=3 -F picture=@"$tmp/shoe.gif"
+
+    as guest /Home/Search -d ItemName=Brim
+    check "search finds items by brand" has 'Sun Hat' '!Trail Shoe'
+    as guest /Home/Search -d ItemName=Shoe
+    check "search finds items by name" has 'Trail Shoe' '!Sun Hat'
+    as guest /Home/SearchedProducts
+    check "SearchedProducts shows its list" has 'Products found'
+    as guest /Product/Products
+    check "Products lists every item with its link and picture" has '/Product/Pdetails/1">Trail Shoe' '/Product/Pdetails/2">Sun Hat' 'Files/shoe.gif'
+    as guest /Product/Pdetails/1
+    check "product details send a guest to Register" has 'action="/Home/SignUp"'
+    as guest /Home/CheckUserName?userName=ann
+    check "a free user name is available" has true
+    as ann /Home/SignUp -d 'type=Customer&userName=ann&password=pw1&Email=ann@example.com'
+    as bob /Home/SignUp -d 'type=Customer&userName=bob&password=pw2&Email=bob@example.com'
+    as guest /Home/CheckUserName?userName=ann
+    check "a registered user name is taken" has false
+    as ann /Home/Login -d 'userName=ann&password=pw1'
+    check "a customer logs in to the home page" has 'Welcome ann'
+    as bob /Home/Login -d 'userName=bob&password=pw2'
+    as ann /Product/Pdetails/1
+    check "product details show the item with its cart form and wish-list link" has 'Light' 'name="PID" value="1"' 'UId=2&amp;IId=1'
+    as guest /Home/cart -d 'quantity=1&PID=1'
+    check "a guest's cart goes to Register" has 'action="/Home/SignUp"'
+    as bob /Home/cart -d 'quantity=3&PID=2'
+    as ann /Home/cart -d 'quantity=2&PID=1'
+    check "the cart shows the customer's own lines" has 'Trail Shoe x 2: 99' '!Sun Hat'
+    as ann /Home/RemoveItem/2
+    as ann /Home/cart -d 'quantity=1&PID=2'
+    check "a removed cart line is gone" has 'Sun Hat x 1: 15' '!Trail Shoe'
+    as ann '/Home/AddToWishList?UId=2&IId=2'
+    check "the wish list shows the user's items" has 'Sun Hat'
+    as ann /Home/contact
+    check "the contact form is filled for the user" has 'name="Id" value="2"' 'value="ann@example.com"'
+    as ann /Home/UserMessages -d 'Id=2&Name=ann&CEmail=ann@example.com&Message=Where+is+my+hat'
+    check "a sent message returns to the form" has 'action="/Home/UserMessages"'
+    as ann /Home/Invertsession
+    check "logging out shows Register and forgets the user" eval 'has SignUp && as ann / && has "!Welcome ann"'
 fi
 
 echo "$passed passed, $failed failed"

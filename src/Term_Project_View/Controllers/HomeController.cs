@@ -195,7 +195,7 @@ namespace Term_Project_View.Controllers
             u.userName = username;
 
 
-            bool userexists = checkuser(u);
+            bool userexists = !checkuser(u);
 
             if (userexists == true)
             {
