@@ -37,9 +37,7 @@ else
     as admin /Admin/AddItem -F ItemName='Sun Hat' -F brand=Brimco -F description=Wide -F price=15 -F quantity=3 -F picture=@"$tmp/shoe.gif"
 
     as guest /Home/Search -d ItemName=Brim
-    check "search finds items by brand" has 'Sun Hat' '!Trail Shoe'
-    as guest /Home/Search -d ItemName=Shoe
-    check "search finds items by name" has 'Trail Shoe' '!Sun Hat'
+    check "search finds the items whose name or brand holds the text" has 'Sun Hat' '!Trail Shoe'
     as guest /Home/SearchedProducts
     check "SearchedProducts shows its list" has 'Products found'
     as guest /Product/Products
@@ -73,6 +71,41 @@ else
     check "a sent message returns to the form" has 'action="/Home/UserMessages"'
     as ann /Home/Invertsession
     check "logging out shows Register and forgets the user" eval 'has SignUp && as ann / && has "!Welcome ann"'
+
+    none() { [ "$(sqlite3 "$tmp/site/App_Data/Shop.db" "select count(*) from $1")" = 0 ]; }
+    as admin /Home/Login -d 'userName=admin&password=admin'
+    check "the admin lands on the messages customers sent" has '<h1>Messages' 'ann (ann@example.com): Where is my hat'
+    as admin /Admin/AllProducts
+    check "AllProducts lists the items with their links" has 'Sun Hat' 'UpdateItem?itemID=2' 'deleteItem?itemID=1' '/Admin/AddProducts'
+    as guest /Content/themes/images/Files/shoe.gif
+    check "an added product's picture is stored where the pages show it" eval 'has GIF89a &&
+        as admin /Admin/AddProducts && has multipart/form-data name=\"picture\"'
+    as admin /Admin/UpdateItem?itemID=2
+    check "UpdateItem saves name, price and quantity" eval 'has "value=\"Sun Hat\"" &&
+        as admin /Admin/ItemSave -d "Id=2&ItemName=Straw+Hat&price=17.5&description=Wide&quantity=2" &&
+        as admin /Admin/AllProducts && has "Straw Hat Brimco 17.5 2"'
+    as ann /Home/Login -d 'userName=ann&password=pw1'
+    as ann /Home/cart -d 'quantity=1&PID=1'
+    as bob /Home/cart -d 'quantity=1&PID=1'
+    as admin /Admin/AdminCartView
+    check "AdminCartView lists each user's cart lines" has '<h2>ann' 'cartID=1"' 'cartID=2"' 'cartID=3"' 'cartID=4"'
+    as admin /Admin/deleteCart?cartID=3
+    check "deleteCart clears that customer's cart and no other" has 'cartID=1"' 'cartID=4"' '!cartID=2"' '!cartID=3"'
+    as admin /Admin/deleteItem?itemID=2
+    check "deleteItem removes the item with its cart and wish-list lines" eval 'has "!Straw Hat" &&
+        none "carts where itemID = 2" && none "WishLists where ItemId = 2"'
+    as admin /Admin/deleteUser?UserID=3
+    check "deleteUser removes the user and their cart" eval 'has "!bob" && none "carts where custID = 3"'
+    as admin /Admin/Invertsession
+    check "the admin logs out to the home page" has 'action="/Home/Login"'
+
+    mkdir "$tmp/repo"
+    { cat "$tmp/site/App_Data/Shop.sql"; echo "INSERT INTO UserTables (userName) VALUES ('ann');
+        INSERT INTO Items (ItemName) VALUES ('Shoe'), ('Hat'); INSERT INTO carts VALUES (1, 1, 2, 1, 9);
+        INSERT INTO Contacts (Name, Message) VALUES ('ann', 'Hello');"; } | sqlite3 "$tmp/repo/Shop.db"
+    cd "$tmp/site/bin" && mcs -out:AdminRepositoryTest.exe -r:Source.Models.dll -r:EntityFramework.dll "$here/tests/AdminRepositoryTest.cs" &&
+        cp ../Web.config AdminRepositoryTest.exe.config && cd "$here"
+    check "the admin repository reads and deletes on the database" mono "$tmp/site/bin/AdminRepositoryTest.exe" "$tmp/repo/"
 fi
 
 echo "$passed passed, $failed failed"

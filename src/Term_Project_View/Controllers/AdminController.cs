@@ -61,7 +61,7 @@ namespace Term_Project_View.Controllers
 
             cart Cart = db.carts.First(x => x.Id == cartID);
 
-            IQueryable<cart> carts = db.carts.Where(x => x.custID == Cart.Id);
+            IQueryable<cart> carts = db.carts.Where(x => x.custID == Cart.custID && x.Id != Cart.Id);
 
             foreach (cart c in carts)
             {
@@ -92,7 +92,7 @@ namespace Term_Project_View.Controllers
         public ActionResult Invertsession()
         {
             Session["userName"] = null;
-            return View("Admin/Index");
+            return RedirectToAction("Index", "Home");
         }
 
         public ActionResult AddItem(Term_Project_View.Models.Item item)
@@ -101,7 +101,7 @@ namespace Term_Project_View.Controllers
             var file = Request.Files[0];
             var fileName = System.IO.Path.GetFileName(file.FileName);
 
-            file.SaveAs(Server.MapPath("~\\Content\\themes\\images\\Files\\" + fileName));
+            file.SaveAs(Server.MapPath("~/Content/themes/images/Files/" + fileName));
 
 
             string myString = fileName.ToString();
