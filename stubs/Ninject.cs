@@ -7,7 +7,6 @@ namespace Ninject
 {
     public interface IContext
     {
-        IKernel Kernel { get; }
     }
 
     public interface IKernel : IDisposable
@@ -20,11 +19,6 @@ namespace Ninject
     public class StandardKernel : IKernel, IContext
     {
         private readonly Dictionary<Type, Func<IContext, object>> bindings = new Dictionary<Type, Func<IContext, object>>();
-
-        public IKernel Kernel
-        {
-            get { return this; }
-        }
 
         public BindingToSyntax<T> Bind<T>()
         {
