@@ -29,7 +29,7 @@ http {
   }
 }
 END
-trap 'kill 0' EXIT
+trap 'rm -rf "$run"; kill 0' EXIT
 fastcgi-mono-server4 /applications=/:"$root" /socket=tcp:127.0.0.1:$((port + 1)) &
 nginx -c "$run/nginx.conf" &
 echo "Site at http://127.0.0.1:$port/"
