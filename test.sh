@@ -19,6 +19,7 @@ check() { local name=$1; shift; if "$@"; then passed=$((passed + 1)); else faile
 as() { local who=$1 path=$2; shift 2; page=$(curl -s -L -b "$tmp/$who" -c "$tmp/$who" "$@" "$base$path"); }
 # has TEXT...: the page holds each TEXT, and none that is written !TEXT
 has() { for s; do if [[ $s == !* ]]; then [[ $page != *"${s:1}"* ]]; else [[ $page == *"$s"* ]]; fi || return 1; done; }
+none() { [ "$(sqlite3 "$tmp/site/App_Data/Shop.db" "select count(*) from $1")" = 0 ]; }
 
 as guest /
 check "home page shows the search and login forms" has 'action="/Home/Search"' 'name="ItemName"' 'action="/Home/Login"' 'name="password"'
@@ -46,8 +47,8 @@ else
     check "product details send a guest to Register" has 'action="/Home/SignUp"'
     as guest /Home/CheckUserName?userName=ann
     check "a free user name is available" has true
-    as ann /Home/SignUp -d 'type=Customer&userName=ann&password=pw1&Email=ann@example.com'
-    as bob /Home/SignUp -d 'type=Customer&userName=bob&password=pw2&Email=bob@example.com'
+    as ann /Home/SignUp -d 'userName=ann&password=pw1&Email=ann@example.com'
+    as bob /Home/SignUp -d 'userName=bob&password=pw2&Email=bob@example.com'
     as guest /Home/CheckUserName?userName=ann
     check "a registered user name is taken" has false
     as ann /Home/Login -d 'userName=ann&password=pw1'
@@ -60,11 +61,15 @@ else
     as bob /Home/cart -d 'quantity=3&PID=2'
     as ann /Home/cart -d 'quantity=2&PID=1'
     check "the cart shows the customer's own lines" has 'Trail Shoe x 2: 99' '!Sun Hat'
+    as ann /Home/RemoveItem/1
+    check "a customer cannot remove another's cart line" eval '! none "carts where Id = 1"'
     as ann /Home/RemoveItem/2
     as ann /Home/cart -d 'quantity=1&PID=2'
     check "a removed cart line is gone" has 'Sun Hat x 1: 15' '!Trail Shoe'
     as ann '/Home/AddToWishList?UId=2&IId=2'
     check "the wish list shows the user's items" has 'Sun Hat'
+    as ann '/Home/AddToWishList?UId=3&IId=1'
+    check "the wish list is the logged-in user's" eval 'has "Trail Shoe" && none "WishLists where UserId = 3"'
     as ann /Home/contact
     check "the contact form is filled for the user" has 'name="Id" value="2"' 'value="ann@example.com"'
     as ann /Home/UserMessages -d 'Id=2&Name=ann&CEmail=ann@example.com&Message=Where+is+my+hat'
@@ -72,7 +77,6 @@ else
     as ann /Home/Invertsession
     check "logging out shows Register and forgets the user" eval 'has SignUp && as ann / && has "!Welcome ann"'
 
-    none() { [ "$(sqlite3 "$tmp/site/App_Data/Shop.db" "select count(*) from $1")" = 0 ]; }
     as admin /Home/Login -d 'userName=admin&password=admin'
     check "the admin lands on the messages customers sent" has '<h1>Messages' 'ann (ann@example.com): Where is my hat'
     as admin /Admin/AllProducts
@@ -80,6 +84,8 @@ else
     as guest /Content/themes/images/Files/shoe.gif
     check "an added product's picture is stored where the pages show it" eval 'has GIF89a &&
         as admin /Admin/AddProducts && has multipart/form-data name=\"picture\"'
+    as admin /Admin/AddItem -F ItemName=Notes -F picture=@"$tmp/site/App_Data/Shop.sql"
+    check "a file that is no picture is not stored" eval 'has "name=\"picture\"" && [ ! -e "$tmp/site/Content/themes/images/Files/Shop.sql" ]'
     as admin /Admin/UpdateItem?itemID=2
     check "UpdateItem saves name, price and quantity" eval 'has "value=\"Sun Hat\"" &&
         as admin /Admin/ItemSave -d "Id=2&ItemName=Straw+Hat&price=17.5&description=Wide&quantity=2" &&
@@ -94,10 +100,13 @@ else
     as admin /Admin/deleteItem?itemID=2
     check "deleteItem removes the item with its cart and wish-list lines" eval 'has "!Straw Hat" &&
         none "carts where itemID = 2" && none "WishLists where ItemId = 2"'
+    as ann /Admin/deleteUser?UserID=3
+    check "a customer is sent from the admin pages to the home page" eval 'has "Welcome ann" && ! none "UserTables where Id = 3"'
     as admin /Admin/deleteUser?UserID=3
-    check "deleteUser removes the user and their cart" eval 'has "!bob" && none "carts where custID = 3"'
+    check "deleteUser removes the user and their cart" eval 'has "!bob" "ann ann@example.com Customer" && none "carts where custID = 3"'
     as admin /Admin/Invertsession
-    check "the admin logs out to the home page" has 'action="/Home/Login"'
+    check "the admin logs out to the home page and out of the admin pages" eval 'has "action=\"/Home/Login\"" &&
+        as admin /Admin/Index && has "!<h1>Messages"'
 
     mkdir "$tmp/repo"
     { cat "$tmp/site/App_Data/Shop.sql"; echo "INSERT INTO UserTables (userName) VALUES ('ann');

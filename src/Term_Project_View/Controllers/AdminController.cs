@@ -9,6 +9,14 @@ namespace Term_Project_View.Controllers
 {
     public class AdminController : Controller
     {
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if (Session["userName"] == null || !"Admin".Equals(Session["type"]))
+            {
+                filterContext.Result = RedirectToAction("Index", "Home");
+            }
+        }
+
         // GET: /Admin/
         public ActionResult Index()
         {
@@ -100,6 +108,10 @@ namespace Term_Project_View.Controllers
 
             var file = Request.Files[0];
             var fileName = System.IO.Path.GetFileName(file.FileName);
+            if (!new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(System.IO.Path.GetExtension(fileName).ToLowerInvariant()))
+            {
+                return RedirectToAction("AddProducts");
+            }
 
             file.SaveAs(Server.MapPath("~/Content/themes/images/Files/" + fileName));
 

@@ -24,9 +24,10 @@ namespace Term_Project_View.Controllers
             return View();
         }
 
-        public ActionResult SignUp(UserTable userTable)
+        public ActionResult SignUp([Bind(Include = "userName,password,Email")] UserTable userTable)
         {
             UserEntities db = new UserEntities();
+            userTable.type = "Customer";
             db.UserTables.Add(userTable);
             db.SaveChanges();
             return View("Index");
@@ -41,6 +42,7 @@ namespace Term_Project_View.Controllers
                 u = db.UserTables.First(x => x.userName.Equals(userName) && x.password.Equals(password));
                 Session["uid"] = u.Id;
                 Session["userName"] = userName;
+                Session["type"] = u.type;
 
                 if (u.type.Equals("Admin"))
                 {
@@ -83,7 +85,8 @@ namespace Term_Project_View.Controllers
         public ActionResult RemoveItem(int id)
         {
             UserEntities db = new UserEntities();
-            cart c = db.carts.First(x => x.Id == id);
+            int uid = (int)Session["uid"];
+            cart c = db.carts.First(x => x.Id == id && x.custID == uid);
             db.carts.Remove(c);
             db.SaveChanges();
             return RedirectToAction("Index");
@@ -155,7 +158,7 @@ namespace Term_Project_View.Controllers
             return View(c);
         }
 
-        public ActionResult UserMessages(Contact c)
+        public ActionResult UserMessages([Bind(Include = "Id,Name,Message,CEmail")] Contact c)
         {
             UserEntities db = new UserEntities();
             db.Contacts.Add(c);
@@ -211,6 +214,7 @@ namespace Term_Project_View.Controllers
 
         public ActionResult AddToWishList(int UId, int IId)
         {
+            UId = (int)Session["uid"];
             WishList wish = new WishList();
             wish.UserId = UId;
             wish.ItemId = IId;
