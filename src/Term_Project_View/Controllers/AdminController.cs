@@ -116,9 +116,7 @@ namespace Term_Project_View.Controllers
             file.SaveAs(Server.MapPath("~/Content/themes/images/Files/" + fileName));
 
 
-            string myString = fileName.ToString();
-
-            item.picturePath = myString;
+            item.picturePath = fileName;
 
             UserEntities db = new UserEntities();
             db.Items.Add(item);
@@ -156,9 +154,8 @@ namespace Term_Project_View.Controllers
 
         public ActionResult ItemSave(Item item)
         {
-            Item updatedItem = new Item();
             UserEntities db = new UserEntities();
-            updatedItem = db.Items.First(x => x.Id == item.Id);
+            Item updatedItem = db.Items.First(x => x.Id == item.Id);
             updatedItem.ItemName = item.ItemName;
             updatedItem.price = item.price;
             updatedItem.description = item.description;

@@ -35,11 +35,10 @@ namespace Term_Project_View.Controllers
 
         public ActionResult Login(string userName, string password)
         {
-            UserTable u = new UserTable();
             UserEntities db = new UserEntities();
             try
             {
-                u = db.UserTables.First(x => x.userName.Equals(userName) && x.password.Equals(password));
+                UserTable u = db.UserTables.First(x => x.userName.Equals(userName) && x.password.Equals(password));
                 Session["uid"] = u.Id;
                 Session["userName"] = userName;
                 Session["type"] = u.type;
@@ -103,13 +102,12 @@ namespace Term_Project_View.Controllers
                 }
 
                 UserEntities db = new UserEntities();
-                Item itm = db.Items.First(x => x.Id == PID);
 
                 cart c = new cart();
                 c.custID = (int)Session["uid"];
                 c.itemID = PID;
                 c.quantity = quantity;
-                c.subTotal = (double)db.Items.First(x => x.Id == PID).price.Value * quantity;
+                c.subTotal = db.Items.First(x => x.Id == PID).price.Value * quantity;
                 if (c.itemID != 4)
                 {
                     db.carts.Add(c);
@@ -192,7 +190,6 @@ namespace Term_Project_View.Controllers
 
         public JsonResult CheckUserName()
         {
-            UserEntities db = new UserEntities();
             string username = Request["userName"].ToString();
             UserTable u = new UserTable();
             u.userName = username;
