@@ -15,8 +15,8 @@ namespace Term_Project_View.Models
         public void DeleteItem(int itemID)
         {
             Item item = db.Items.First(x => x.Id == itemID);
-            List<cart> caritems = db.carts.Where(y => y.itemID == item.Id).ToList();
-            foreach (cart cartitem in caritems)
+            List<cart> cartitems = db.carts.Where(y => y.itemID == item.Id).ToList();
+            foreach (cart cartitem in cartitems)
             {
                 db.carts.Remove(cartitem);
             }
